@@ -42,13 +42,7 @@ namespace sectorpadding {
                 lines.Add(line.TrimEnd(','));
             }
 
-            string[] strs = new string[lines.Count];
-            for (int i = 0; i < lines.Count; i++)
-            {
-                strs[i] = lines[i];
-            }
-
-            File.WriteAllLines(name + ".txt", strs);
+            File.WriteAllLines(name + ".txt", lines);
             Console.WriteLine("done");
             while (true){}
             #endregion
